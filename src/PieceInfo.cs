@@ -1,0 +1,85 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Unity serializes enums as integers, so inserting or reordering entries changes what saved fields
+/// and inspector values point to; add new types at the end.
+/// </summary>
+public enum ItemType {
+	FOOD, 
+	BONFIRE,
+	FLOOR, 
+	WALL, 
+	S_AXE, 
+	ROOF, 
+	FISH, 
+	WATER, 
+	BANANA, 
+	M_AXE,
+	D_AXE, 
+	W_PICK, 
+	M_PICK, 
+	D_PICK, 
+	WOOD,
+	STONE,
+	METAL,
+	COAL,
+	SULFUR,
+	DIAMOND,
+	SAND,
+	PLANT,
+	DOOR_WALL,
+	DOOR,
+	PILAR,
+	BLOCK_WOOD,
+	BLOCK_STONE,
+	BLOCK_METAL,
+	BLOCK_DIAMOND,
+	WORKBENCH,
+	FURNACE,
+	BLOCK_COAL,
+	BLOCK_SAND,
+	BLOCK_SULFUR,
+	WALL_WINDOW,
+	BED,
+	CHAIR,
+	TABLE,
+	CUPBOARD,
+	ROOF_STONE,
+	ROOF_METAL,
+	ROOF_DIAMOND,
+	FLOOR_STONE,
+	FLOOR_METAL,
+	FLOOR_DIAMOND,
+	PILAR_STONE,
+	PILAR_METAL,
+	PILAR_DIAMOND,
+	WALL_STONE,
+	WALL_METAL,
+	WALL_DIAMOND,
+	WALL_WINDOW_STONE,
+	WALL_WINDOW_METAL,
+	WALL_WINDOW_DIAMOND,
+	WALL_DOOR_STONE,
+	WALL_DOOR_METAL,
+	WALL_DOOR_DIAMOND,
+	FISHING,
+	HEAT_FISH,
+	CAULDRON,
+	FISH_SOUP,
+	SEAWEED_SOUP,
+	SEAWEED,
+	FLARE,
+	MEAT,
+	HEAT_MEAT,
+}
+
+/// <summary>
+/// Same rule: keep the order stable.
+/// </summary>
+public enum WeatherType {
+	CLEAN,
+	STORM,
+	RAIN,
+	FOG
+}
