@@ -45,7 +45,7 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; internal set; } = true;
-		internal List<Component> components = new List<Component> ();
+		internal List<Component> components = new ();
 
 		public GameObject (string name) {
 			this.name = name;
@@ -99,7 +99,7 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		internal Transform parent;
-		internal List<Transform> children = new List<Transform> ();
+		internal List<Transform> children = new ();
 		internal Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
