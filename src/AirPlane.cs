@@ -25,7 +25,7 @@ public class AirPlane : MonoBehaviour
         source.PlayDelayed(15f);
 
         timerDrop = Random.Range(2f, 6f);
-        point = transform.GetChild(0).transform;
+        point = transform.GetChild(0);
 
         v = transform.rotation.eulerAngles;
 
@@ -33,14 +33,14 @@ public class AirPlane : MonoBehaviour
     }
     void Update()
     {
-        timer += Time.deltaTime * 1;
+        timer += Time.deltaTime;
         transform.position += transform.forward * speed * Time.deltaTime;
 
         if (!isDrop)
         {
             // Aim at the player shifted by the same random offset on x and z, at the plane's own
             // height, so it circles nearby without climbing or diving.
-            var d = new Vector3(player.transform.position.x + offset, transform.position.y, player.transform.position.z + offset) - transform.position;
+            var d = new Vector3(player.position.x + offset, transform.position.y, player.position.z + offset) - transform.position;
 
             var lookRotation = Quaternion.LookRotation(d);
 

@@ -5,7 +5,7 @@ public class MoveToPlayer : MonoBehaviour
     private Transform player;
     private void Start()
     {
-        player = BackpackSystem.Instance.gameObject.transform;
+        player = BackpackSystem.Instance.transform;
     }
 
     private void Update()
@@ -14,7 +14,7 @@ public class MoveToPlayer : MonoBehaviour
         // zero.
         if (Time.frameCount % 10 == 0)
         {
-            transform.position = new Vector3(player.transform.position.x, 0, player.transform.position.z);
+            transform.position = new Vector3(player.position.x, 0, player.position.z);
         }
     }
 }
