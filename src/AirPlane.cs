@@ -6,7 +6,7 @@ public class AirPlane : MonoBehaviour
     public float speed;
     private float timer;
 
-    Vector3 v;
+    Vector3 startAngles;
     float offset;
 
     public GameObject box;
@@ -27,7 +27,7 @@ public class AirPlane : MonoBehaviour
         timerDrop = Random.Range(2f, 6f);
         point = transform.GetChild(0);
 
-        v = transform.rotation.eulerAngles;
+        startAngles = transform.rotation.eulerAngles;
 
         offset = Random.Range(-20f, 20f);
     }
@@ -40,9 +40,9 @@ public class AirPlane : MonoBehaviour
         {
             // Aim at the player shifted by the same random offset on x and z, at the plane's own
             // height, so it circles nearby without climbing or diving.
-            var d = new Vector3(player.position.x + offset, transform.position.y, player.position.z + offset) - transform.position;
+            var direction = new Vector3(player.position.x + offset, transform.position.y, player.position.z + offset) - transform.position;
 
-            var lookRotation = Quaternion.LookRotation(d);
+            var lookRotation = Quaternion.LookRotation(direction);
 
             // Dividing by 3 makes the turn gradual.
             transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime / 3f);
@@ -51,7 +51,7 @@ public class AirPlane : MonoBehaviour
 
         // Keep the starting pitch and current yaw, and roll between -15 and 15 degrees on a sine
         // of elapsed time.
-        transform.rotation = Quaternion.Euler(v.x, transform.rotation.eulerAngles.y, Mathf.Sin(timer) * 15);
+        transform.rotation = Quaternion.Euler(startAngles.x, transform.rotation.eulerAngles.y, Mathf.Sin(timer) * 15);
     }
 
 

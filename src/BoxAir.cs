@@ -13,7 +13,7 @@ public class BoxAir : MonoBehaviour
 	private float height = 0.12f;
 	private bool isFly = true;
 	private bool isLerp = true;
-	private float dt;
+	private float tiltPhase;
 	private Vector3 orRot;
 	public bool isHook;
 
@@ -22,7 +22,7 @@ public class BoxAir : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		dt = Random.Range(0.0f, 4f);
+		tiltPhase = Random.Range(0.0f, 4f);
 		orRot = transform.rotation.eulerAngles;
 		rb = GetComponent<Rigidbody>();
 		col = GetComponent<Collider>();
@@ -54,9 +54,9 @@ public class BoxAir : MonoBehaviour
 				{
 					timer += Time.deltaTime * 3f;
 					transform.position = new Vector3(transform.position.x, Mathf.Sin(timer) * height, transform.position.z);
-					// dt offsets each crate's tilt phase so crates don't rock in unison; tilt
+					// tiltPhase offsets each crate's tilt so crates don't rock in unison; tilt
 					// swings up to 10 degrees.
-					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(orRot.x, orRot.y, orRot.z + (Mathf.Sin(timer / 3f + dt) * 10f)), Time.deltaTime);
+					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(orRot.x, orRot.y, orRot.z + (Mathf.Sin(timer / 3f + tiltPhase) * 10f)), Time.deltaTime);
 				}
 				else
 				{					

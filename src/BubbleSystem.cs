@@ -27,10 +27,10 @@ public class BubbleSystem : MonoBehaviour
 	{
 		for(int i = 0; i < 4; i++)
 		{
-			GameObject pip = Instantiate (bubble, Vector3.zero, Quaternion.identity);
-			pip.transform.SetParent(mainCanvas.transform);
+			GameObject newBubble = Instantiate (bubble, Vector3.zero, Quaternion.identity);
+			newBubble.transform.SetParent(mainCanvas.transform);
 			// x spans 0 to 1280 and y starts up to 200 below the bottom edge.
-			pip.transform.position = new Vector3(Random.Range(0, 1280), Random.Range(-200f, 0f), 0f);
+			newBubble.transform.position = new Vector3(Random.Range(0, 1280), Random.Range(-200f, 0f), 0f);
 		}
 	}
 
